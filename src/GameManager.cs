@@ -61,9 +61,9 @@ public class GameManager : MonoBehaviour
     public void PlayerHealthStatus(int shot_hp)
     {
         player_heatlh -= shot_hp;
-        // Strictly below zero, so health of exactly 0 does not end the game; with 100 health and
-        // hits of 25, death comes on the fifth hit.
-        if (player_heatlh < 0)
+        // Health of 0 or less ends the game; with 100 health and hits of 25, death comes on the
+        // fourth hit.
+        if (player_heatlh <= 0)
         {
             loadMenu(1);
             PlayerPrefs.SetInt("ShowAd", 1);

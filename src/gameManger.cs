@@ -111,9 +111,8 @@ public class gameManger : MonoBehaviour {
     {
         Debug.LogError("Dead call");
         enemy_counter++;
-        // Passes the running total, which Objective_Complete adds again to enemy_count; after
-        // kills 1 and 2 the sum is 1 then 3, so a target of 2 is skipped.
-        Objective_Complete(enemy_counter);
+        // Each kill adds one to enemy_count.
+        Objective_Complete(1);
         
     }
 
@@ -126,16 +125,13 @@ public class gameManger : MonoBehaviour {
     {
         if(timee)
         {
-            time -= Time.deltaTime;
+            time = Mathf.Max(0, time - Time.deltaTime);
             float minutes = time / 60; //Divide the time by sixty to get the minutes.
             float seconds = time % 60;//Use the euclidean division for the seconds.
             float fractions = time * 100 % 100;
 
-            // Example: time 75.5 shows "1:15:50"; the seconds and fraction fields are not floored,
-            // so format rounding applies.
-            LableText.text = string.Format("{0:0}:{1:00}:{2:00}", Mathf.Floor(time / 60), (time % 60), (time * 100 % 100));
-            // Once time is at or below zero, the display keeps counting into negatives because the
-            // countdown is not stopped here.
+            // Example: time 75.5 shows "1:15:50"; the countdown stops at 0.
+            LableText.text = string.Format("{0:0}:{1:00}:{2:00}", Mathf.Floor(time / 60), Mathf.Floor(time % 60), Mathf.Floor(time * 100 % 100));
             if(time<=0)
             {
                 if(ads)
