@@ -46,7 +46,8 @@ public class gameManger : MonoBehaviour {
     bool ads = true;
 
     /// <summary>
-    /// The countdown only runs after the starting dialog's "ok" button sets this.
+    /// The countdown only runs after the starting dialog's "ok" button sets this, until the level
+    /// is completed.
     /// </summary>
     bool timee;
 
@@ -91,6 +92,8 @@ public class gameManger : MonoBehaviour {
         Dancing_Character[PlayerPrefs.GetInt("Levelup")].SetActive(true);
         Ui_Control.SetActive(false);
         time_Control.SetActive(false);
+        // The countdown stops, so it cannot end the game during the wait below.
+        timee = false;
         // A 3 second scaled-time wait, so it stalls if timeScale is 0 when this is called.
         StartCoroutine(Dely_For_LevelComplete());
     }

@@ -173,6 +173,8 @@ public class GameTests
         Scenes.Play(0.1f);
         Assert.True(character.activeSelf);
 
+        // Reached with 1.5 s left on the countdown, less than the 3 s wait.
+        Engine.Frame(58);
         game.playerObject.SendMessage("OnTriggerEnter", game.Destinaltion_2[0].GetComponent<Collider>());
         Assert.False(character.activeSelf || timer.activeSelf);
         Assert.True(game.Dancing_Character[0].activeSelf);
@@ -180,6 +182,7 @@ public class GameTests
         Assert.False(game.Menus[2].activeSelf);
         Scenes.Play(0.1f);
         Assert.True(game.Menus[2].activeSelf);
+        Assert.False(game.GameoverDialogue.activeSelf);
         Assert.Contains("AdMob interstitial asked for", Lines());
         Assert.Equal(3, PlayerPrefs.GetInt("Level"));
         Assert.Equal(0, Time.timeScale);
