@@ -104,7 +104,7 @@ public class gameManger : MonoBehaviour {
         setLevelPreferances();
 
         // Shown before the completion menu opens and time is frozen.
-        _forEachAdPlugin.Instance.ShowInterstital();
+        AdPlugin.Instance.ShowInterstital();
         load_Menu(2);
         Time.timeScale = 0;
         
@@ -216,7 +216,7 @@ public class gameManger : MonoBehaviour {
         Debug.Log("Gameover");
         GameoverDialogue.SetActive(true);
        
-        _forEachAdPlugin.Instance.ShowInterstital();
+        AdPlugin.Instance.ShowInterstital();
         Time.timeScale = 0;
 
     }
@@ -251,7 +251,7 @@ public class gameManger : MonoBehaviour {
     {
 
         // Ad is requested before the pause menu opens and time is frozen.
-        _forEachAdPlugin.Instance.ShowInterstitialUnity();
+        AdPlugin.Instance.ShowInterstitialUnity();
         load_Menu(0);
         Time.timeScale = 0;
        

@@ -2,9 +2,9 @@
 // says which interstitial was asked for.
 using System;
 
-public class _forEachAdPlugin
+public class AdPlugin
 {
-    public static _forEachAdPlugin Instance { get; } = new _forEachAdPlugin();
+    public static AdPlugin Instance { get; } = new AdPlugin();
 
     public void ShowInterstital() => Console.WriteLine("AdMob interstitial asked for");
 
