@@ -43,13 +43,13 @@ public class gameManger : MonoBehaviour {
     /// Guards game_end so the timeout path fires once rather than every frame after time reaches
     /// zero.
     /// </summary>
-    bool ads = true;
+    bool endGameOnTimeout = true;
 
     /// <summary>
     /// The countdown only runs after the starting dialog's "ok" button sets this, until the level
     /// is completed.
     /// </summary>
-    bool timee;
+    bool timerRunning;
 
 
     // player postion Changing
@@ -93,7 +93,7 @@ public class gameManger : MonoBehaviour {
         Ui_Control.SetActive(false);
         time_Control.SetActive(false);
         // The countdown stops, so it cannot end the game during the wait below.
-        timee = false;
+        timerRunning = false;
         // A 3 second scaled-time wait, so it stalls if timeScale is 0 when this is called.
         StartCoroutine(Dely_For_LevelComplete());
     }
@@ -126,7 +126,7 @@ public class gameManger : MonoBehaviour {
 
     void Update()
     {
-        if(timee)
+        if(timerRunning)
         {
             time = Mathf.Max(0, time - Time.deltaTime);
             float minutes = time / 60; //Divide the time by sixty to get the minutes.
@@ -137,11 +137,11 @@ public class gameManger : MonoBehaviour {
             LableText.text = string.Format("{0:0}:{1:00}:{2:00}", Mathf.Floor(time / 60), Mathf.Floor(time % 60), Mathf.Floor(time * 100 % 100));
             if(time<=0)
             {
-                if(ads)
+                if(endGameOnTimeout)
                 {
                     game_end();
                 }
-                ads = false;
+                endGameOnTimeout = false;
 
             }
         }
@@ -317,7 +317,7 @@ public class gameManger : MonoBehaviour {
             Ui_Control.SetActive(true);
             time_Control.GetComponent<Text>().enabled = true;
             // The timer and gameplay only start once the player confirms the start dialog.
-            timee = true;
+            timerRunning = true;
 
             Time.timeScale = 1;
 
