@@ -129,9 +129,6 @@ public class gameManger : MonoBehaviour {
         if(timerRunning)
         {
             time = Mathf.Max(0, time - Time.deltaTime);
-            float minutes = time / 60; //Divide the time by sixty to get the minutes.
-            float seconds = time % 60;//Use the euclidean division for the seconds.
-            float fractions = time * 100 % 100;
 
             // Example: time 75.5 shows "1:15:50"; the countdown stops at 0.
             LableText.text = string.Format("{0:0}:{1:00}:{2:00}", Mathf.Floor(time / 60), Mathf.Floor(time % 60), Mathf.Floor(time * 100 % 100));
