@@ -14,7 +14,7 @@ public class LoadingScreen : MonoBehaviour
         StartCoroutine(startLoading());
     }
 
-    void startloadingasy()
+    void startLoadingAsync()
     {
         StartCoroutine(LoadLevelAsync());
     }
@@ -23,7 +23,7 @@ public class LoadingScreen : MonoBehaviour
         // The delays of 2.5 and then 0.4 seconds make the loading screen show at least 2.9
         // seconds.
         yield return new WaitForSeconds(2.5f);
-        startloadingasy();
+        startLoadingAsync();
     }
     void Update()
     {
